@@ -289,7 +289,7 @@ public class InAppHandler : MonoBehaviour
             PreferenceManager.incrementPlayerCash(Cash2);
             GA.API.Design.NewEvent("Level" + level + ":Cash150000:Success");
             GA.API.Business.NewEvent("Store:IAP:Success:", "USD", 499);
-            CashPurchased(Coins2);
+            CashPurchased(Cash2);
         }
         else if (purchase.productId.Equals(InAppID_Cash3))
 		{

@@ -11,6 +11,7 @@ public class InAppScreenHandler : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        PreferenceManager.setStoreTutorialShown();
         InAppHandler.initialize();
         reloadCash();
     }

@@ -31,8 +31,7 @@ public class LevelSwitchHandler : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
-
+		startMovement();
 	}
 
 
