@@ -41,7 +41,6 @@ public class PlayerScript : MonoBehaviour
 	public void moveplayer(Transform startPos, EnemySpawnManager spawnManager)
 	{
 		transform.position = startPos.position;
-		guns.SetActive(true);
 
 		startPos.gameObject.SetActive(true);
 		spawnManager.gameObject.SetActive(true);
