@@ -112,10 +112,14 @@ public class BaseZombieScript : MonoBehaviour
                 {
                     distance = Vector3.Distance(targetTransform.position, transform.position);
 
-                    // Chase outside stopDistance; inside it, turn and attack once. isFiring stops
-                    // startFire from restarting every frame.
+                    // Chase outside stopDistance and stop attacking; inside it, turn and attack once.
+                    // isFiring stops startFire from restarting every frame.
                     if (distance > stopDistance)
                     {
+                        if (isFiring)
+                        {
+                            stopFiring();
+                        }
                         self.destination = targetTransform.position;
                     }
 					else if ( !isFiring )
@@ -246,7 +250,7 @@ public class BaseZombieScript : MonoBehaviour
     IEnumerator startFire()
     {
         // Each pass deals attackDamage once, then waits attackRate seconds; it ends when the
-        // player dies.
+        // player dies or walks out of stopDistance.
         while(!playerScript.isPlayerDead())
         {
             OnGunFired();

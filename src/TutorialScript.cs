@@ -174,6 +174,8 @@ public class TutorialScript : MonoBehaviour {
 		hud.OnResumePressed();
 		tutorialCompleteDialog.SetActive(false);
 		this.enableAllBtns();
+		// Turning off runs OnDisable, so the HUD buttons no longer lead to tutorial steps.
+		this.gameObject.SetActive(false);
 	}
 
 	private void disableAllBtns()

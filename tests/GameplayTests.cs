@@ -46,7 +46,11 @@ public class GameplayTests : Play
 		Assert.True(player.BloodSplat.isPlaying);
 		Assert.True(Constants.isGotHit);
 		Assert.Equal(1, boy.GetComponent<Animator>().GetInteger("state"));
-		Run("wait 40");
+		float health = player.getHealth();
+		player.transform.position += new Vector3(60, 0, 0);
+		Run("wait 5");
+		Assert.Equal(health, player.getHealth());
+		Run("wait 60");
 		Assert.True(Constants.isGameOver);
 		Assert.Equal(0, player.getHealth());
 	}

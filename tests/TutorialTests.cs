@@ -59,6 +59,11 @@ public class TutorialTests : Play
 		Run("tap TutorialContinue");
 		Assert.All(new[] { "Airstrike_Btn", "Invulnerable_Btn", "Mines_Btn", "HealthUp_Btn", "Refill_Btn" }, b => Assert.True(Tappable(b)));
 		Assert.False(Methods.isPaused());
+
+		Run("tap Airstrike_Btn", "tap Refill_Btn", "wait 9");
+		Assert.False(Find("RefillDialog").activeSelf);
+		Assert.False(Find("InstructionDialog").activeSelf);
+		Assert.False(Methods.isPaused());
 	}
 
 	[Fact]
