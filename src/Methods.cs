@@ -21,8 +21,7 @@ public class Methods {
 	public static int getRandomNumber(int pMin, int pMax)
 	{
 		int range = pMax - pMin;
-		int number = (int)UnityEngine.Random.Range( 0, range );
-		return pMin + number;
+		return pMin + UnityEngine.Random.Range( 0, range );
 	}
 
 	/// <summary>
@@ -113,8 +112,7 @@ public class Methods {
         float dx = destVect.x - startVect.x;
         float dy = destVect.y - startVect.y;
         // Radians from the +x axis, in the range -pi to pi.
-        float angle = (float)Mathf.Atan2(dy,dx);
-        return angle;
+        return Mathf.Atan2(dy,dx);
     }
 
     public static float Sign(float number)
