@@ -65,99 +65,99 @@ public class InAppScreenHandler : MonoBehaviour {
 
 	void Offer1Selected(){
 
-		string level1 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash1();
 		
-		GA.API.Design.NewEvent ("Level"+level1+":Store:Coins"+25);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Coins"+25);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:199");
 	}
 	
 	void Offer2Selected(){
 		
-		string level2 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash2();
 		
-		GA.API.Design.NewEvent ("Level"+level2+":Store:Coins"+75);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Coins"+75);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:499");
 	}
 	
 	void Offer3Selected(){
 		
-		string level3 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash3();
 		
-		GA.API.Design.NewEvent ("Level"+level3+":Store:Coins"+150);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Coins"+150);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:999");
 	}
 	
 	void Offer4Selected(){
 		
-		string level4 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash4();
 		
-		GA.API.Design.NewEvent ("Level"+level4+":Store:Coins"+275);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Coins"+275);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:1499");
 	}
 	
 	void Offer5Selected(){
 		
-		string level5 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash5();
 		
-		GA.API.Design.NewEvent ("Level"+level5+":Store:Cash"+50000);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Cash"+50000);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:199");
 	}
 	
 	void Offer6Selected(){
 		
-		string level6 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash6();
 
-		GA.API.Design.NewEvent ("Level"+level6+":Store:Cash"+50000);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Cash"+50000);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:499");
 	}
 
 	void Offer7Selected(){
 
-		string level7 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash7();
 
-		GA.API.Design.NewEvent ("Level"+level7+":Store:Cash"+150000);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Cash"+150000);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:999");
 	}
 
 	void Offer8Selected(){
 
-		string level8 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_Cash8();
 
-		GA.API.Design.NewEvent ("Level"+level8+":Store:Cash"+350000);
+		GA.API.Design.NewEvent ("Level"+level+":Store:Cash"+350000);
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:1499");
 	}
 	
 	void removeAdsSelected(){
 		
-		string level9 = PreferenceManager.getLevelNumber().ToString();
+		string level = PreferenceManager.getLevelNumber().ToString();
 
 		InAppHandler.Purchase_AdRemoval();
 
-		GA.API.Design.NewEvent ("Level"+level9+":Store:RemoveAds");
+		GA.API.Design.NewEvent ("Level"+level+":Store:RemoveAds");
 		
 		GA.API.Design.NewEvent ("Store:IAP:Try:99");
 	}

@@ -107,8 +107,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
         // Conditional assignment of Level complete / failed 
         if (Constants.isGameOver) {
-			string level1 = PreferenceManager.getLevelNumber().ToString();
-			GA.API.Design.NewEvent ("Level"+level1+":Failure");
+			string level = PreferenceManager.getLevelNumber().ToString();
+			GA.API.Design.NewEvent ("Level"+level+":Failure");
 			BG.GetComponent<tk2dSprite>().SetSprite(19); 
 			Methods.playSound(failSound);
             coins = 0;
@@ -119,8 +119,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 			FailText.gameObject.SetActive(true);
 			CoinsText.text = coins+"";
 		}else {
-            string level2 = PreferenceManager.getLevelNumber().ToString();
-            GA.API.Design.NewEvent ("Level"+level2+":Success");
+            string level = PreferenceManager.getLevelNumber().ToString();
+            GA.API.Design.NewEvent ("Level"+level+":Success");
             PlayServicesManager.SubmitScore(PreferenceManager.getLevelNumber());
             Methods.playSound(completeSound);
             BG.GetComponent<tk2dSprite>().SetSprite(0);

@@ -56,10 +56,6 @@ public class LevelSwitchHandler : MonoBehaviour {
 		hud.resetPowers ();
 
 		PreferenceManager.setLevelNumber(PreferenceManager.getLevelNumber()+1);
-		int level = PreferenceManager.getLevelNumber();
-
-		string level1 = level.ToString();
-
 
 		player.controlScript.enabled = false;
 
