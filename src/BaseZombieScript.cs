@@ -274,11 +274,7 @@ public class BaseZombieScript : MonoBehaviour
 
     public virtual void OnGunFired()
     {
-        Vector3 targetPostition = new Vector3(playerScript.transform.position.x,
-											playerScript.transform.position.y,
-                                            playerScript.transform.position.z);
-
-		this.transform.LookAt(targetPostition);
+		this.transform.LookAt(playerScript.transform.position);
     }
 
     public virtual void OnStartingFire()
