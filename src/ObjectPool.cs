@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// A pool a prefab: Spawn reuses a recycled instance or clones the prefab, and Recycle puts an
+/// A pool for each prefab: Spawn reuses a recycled instance or clones the prefab, and Recycle puts an
 /// instance back. An object that no pool spawned is destroyed by Recycle.
 /// </summary>
 public static class ObjectPool
